@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Animation event target; the hero script sits two levels up the hierarchy, on the parent's

@@ -135,7 +135,7 @@ public class Main_GamePlay:MonoBehaviour
 							}
 							// While any skill is armed, tapping a tower only shows the
 							// wrong-position alarm and no popup opens.
-							if(TheSupportManager.Instance.m_eSkill!=TheSupportManager.SKILL.None)
+							if(TheSupportManager.Instance.m_eSkill!=TheSupportManager.SKILL.NoThing)
 							{
 								Instance.AlarmWrongPosForHero(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 							}
@@ -189,7 +189,7 @@ public class Main_GamePlay:MonoBehaviour
 							{
 									return;
 							}
-							if(TheSupportManager.Instance.m_eSkill!=TheSupportManager.SKILL.None)
+							if(TheSupportManager.Instance.m_eSkill!=TheSupportManager.SKILL.NoThing)
 							{
 								Instance.AlarmWrongPosForHero(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 							}

@@ -4,10 +4,6 @@ using GoogleMobileAds.Api;
 public class TheAdmobManager : MonoBehaviour {
 	public static TheAdmobManager Instance;
 
-	string m_strIdAdmodBanner = "ca-app-pub-0000000000000000/0000000000";
-	string m_strIdAdmobInterstitial = "ca-app-pub-0000000000000000/0000000001";
-	string m_strIdRewardVideo = "ca-app-pub-0000000000000000/0000000002";
-
 	private BannerView m_BannerView;
 	private InterstitialAd m_Interstitial;
 	private RewardBasedVideoAd m_rewardVideo;
@@ -35,7 +31,7 @@ public class TheAdmobManager : MonoBehaviour {
 
 	private void BannerRequets()
 	{
-		m_BannerView = new BannerView (m_strIdAdmodBanner, AdSize.Banner, AdPosition.Bottom);
+		m_BannerView = new BannerView (GameConfig.ID_ADMOB_BANNER, AdSize.Banner, AdPosition.Bottom);
 		AdRequest request = new AdRequest.Builder().Build ();
 		m_BannerView.LoadAd (request);
 	}
@@ -55,7 +51,7 @@ public class TheAdmobManager : MonoBehaviour {
 
 	private void InterstitialRequest()
 	{
-		m_Interstitial = new InterstitialAd (m_strIdAdmobInterstitial);
+		m_Interstitial = new InterstitialAd (GameConfig.ID_ADMOB_INTERSTITIAL);
 		AdRequest request = new AdRequest.Builder().Build ();
 		m_Interstitial.LoadAd (request);
 	}
@@ -75,7 +71,7 @@ public class TheAdmobManager : MonoBehaviour {
 	{
 		m_rewardVideo = RewardBasedVideoAd.Instance;
 		AdRequest request = new AdRequest.Builder().Build ();
-		m_rewardVideo.LoadAd (request, m_strIdRewardVideo);
+		m_rewardVideo.LoadAd (request, GameConfig.ID_ADMOB_REWARDED_VIDEO);
 	}
 
 	/// <summary>
