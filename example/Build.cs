@@ -76,13 +76,14 @@ internal static class Build
 
     /// <summary>
     /// Gives each unset public field of a behaviour that is a UI element, an object, a sprite or a
-    /// sound a child object (or a placeholder asset) named after the field, with pSuffix after it.
+    /// sound a child object (or a placeholder asset) named after the field, with pSuffix after it;
+    /// the fields named in pSkip stay unset.
     /// </summary>
-    public static T Fill<T>(T b, string pSuffix = "") where T : MonoBehaviour
+    public static T Fill<T>(T b, string pSuffix = "", params string[] pSkip) where T : MonoBehaviour
     {
         foreach (FieldInfo f in b.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
         {
-            if (f.GetValue(b) is UnityEngine.Object o && o) continue;
+            if ((f.GetValue(b) is UnityEngine.Object o && o) || Array.IndexOf(pSkip, f.Name) >= 0) continue;
             string n = f.Name + pSuffix;
             object v = null;
             if (f.FieldType == typeof(Button)) v = Btn(n, b.transform);

@@ -311,7 +311,7 @@ internal class Gameplay
         Img("IconReload", gp.m_objTowerInfo.transform);
         Txt("Damage", gp.m_objTowerInfo.transform);
         Txt("Reload", gp.m_objTowerInfo.transform);
-        Fill(gp);
+        Fill(gp, "", nameof(Main_GamePlay.m_objPosWasChooseToBildTower));
 
         TheSupportManager sm = Obj("TheSupportManager", ui.transform, typeof(TheSupportManager)).GetComponent<TheSupportManager>();
         sm.m_buFreeze = SkillButton("Skill_Freeze", sm.transform);

@@ -17,7 +17,7 @@ public class Screen_Tutorial : MonoBehaviour
     {
         for (int i = 0; i < arr_ButtonTutorialFirstLevel.Length; i++)
         {
-        	arr_ButtonTutorialFirstLevel[i].GetComponentInChildren<Text>().fontSize = Screen.width/40;
+        	arr_ButtonTutorialFirstLevel[i].GetComponentInChildren<Text>(true).fontSize = Screen.width/40;
         }
 
         arr_ButtonTutorialFirstLevel[0].onClick.AddListener(()=>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Persistent holder of the full-screen popups, which are its children, so they survive scene
@@ -19,10 +20,29 @@ public class ThePopUpManager : MonoBehaviour
 	public GameObject POP_TUTORIAL;
 	public GameObject POP_RATING;
 
+	private string m_strScene;
+
 	void Awake()
 	{
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
+	}
+
+	/// <summary>
+	/// The popups stay with this object across scene loads, so a new scene starts with all of them
+	/// closed.
+	/// </summary>
+	void Update()
+	{
+		if (m_strScene == SceneManager.GetActiveScene().name)
+		{
+			return;
+		}
+		m_strScene = SceneManager.GetActiveScene().name;
+		for (int i = 0; i < transform.childCount; i++)
+		{
+			transform.GetChild(i).gameObject.SetActive(false);
+		}
 	}
 
 	public void Show_PopUp_Setting()	{ ShowPopUp(POP_SETTING); }
