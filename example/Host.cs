@@ -49,7 +49,7 @@ public static class Host
         for (int i = (int)Math.Round(pSeconds / FRAME); i > 0; i--) EngineHost.Frame(FRAME);
     }
 
-    /// <summary>Invokes onClick of the active Button on the object of that name, then runs one frame.</summary>
+    /// <summary>Invokes onClick of the active Button on the object of that name within one frame.</summary>
     public static bool Click(string pName)
     {
         GameObject go = Find(pName, true);
@@ -58,9 +58,11 @@ public static class Host
             Console.WriteLine("No active button named " + pName);
             return false;
         }
-        try { go.GetComponent<Button>().onClick.Invoke(); }
-        catch (Exception e) { Debug.LogException(e); }
-        EngineHost.Frame(FRAME);
+        EngineHost.Frame(FRAME, () =>
+        {
+            try { go.GetComponent<Button>().onClick.Invoke(); }
+            catch (Exception e) { Debug.LogException(e); }
+        });
         return true;
     }
 

@@ -20,25 +20,28 @@ public class ThePopUpManager : MonoBehaviour
 	public GameObject POP_TUTORIAL;
 	public GameObject POP_RATING;
 
-	private string m_strScene;
-
 	void Awake()
 	{
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
 	}
 
+	void OnEnable()
+	{
+		SceneManager.sceneLoaded += CloseAllPopUp;
+	}
+
+	void OnDisable()
+	{
+		SceneManager.sceneLoaded -= CloseAllPopUp;
+	}
+
 	/// <summary>
 	/// The popups stay with this object across scene loads, so a new scene starts with all of them
 	/// closed.
 	/// </summary>
-	void Update()
+	private void CloseAllPopUp(Scene pScene, LoadSceneMode pMode)
 	{
-		if (m_strScene == SceneManager.GetActiveScene().name)
-		{
-			return;
-		}
-		m_strScene = SceneManager.GetActiveScene().name;
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			transform.GetChild(i).gameObject.SetActive(false);

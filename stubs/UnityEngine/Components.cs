@@ -319,9 +319,17 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
     }
 
+    public enum LoadSceneMode { Single, Additive }
+
     /// <summary>A scene load takes effect at the end of the frame.</summary>
     public static class SceneManager
     {
+        /// <summary>Raised once a loaded scene's objects are awake.</summary>
+        public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
+        internal static void RaiseLoaded() { if (sceneLoaded != null) sceneLoaded(GetActiveScene(), LoadSceneMode.Single); }
+        internal static void Reset() { sceneLoaded = null; }
+
         public static void LoadScene(string sceneName) { EngineHost.s_strPendingScene = sceneName; }
         public static Scene GetActiveScene() { return new Scene { name = EngineHost.s_strActiveScene }; }
     }
