@@ -49,7 +49,10 @@ public static class Host
         for (int i = (int)Math.Round(pSeconds / FRAME); i > 0; i--) EngineHost.Frame(FRAME);
     }
 
-    /// <summary>Invokes onClick of the active Button on the object of that name within one frame.</summary>
+    /// <summary>
+    /// Invokes onClick of the active Button on the object of that name within a frame, where the
+    /// engine's event system would, then runs one frame.
+    /// </summary>
     public static bool Click(string pName)
     {
         GameObject go = Find(pName, true);
@@ -63,6 +66,7 @@ public static class Host
             try { go.GetComponent<Button>().onClick.Invoke(); }
             catch (Exception e) { Debug.LogException(e); }
         });
+        EngineHost.Frame(FRAME);
         return true;
     }
 
