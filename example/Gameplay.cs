@@ -198,6 +198,8 @@ internal class Gameplay
         GameObject sensor = Obj("Sensor", go.transform, typeof(CircleCollider2D), typeof(SensorOfTower));
         sensor.GetComponent<CircleCollider2D>().isTrigger = true;
         sensor.GetComponent<CircleCollider2D>().radius = 2.5f;
+        Layer(go, TheLayerTriggerManager.LAYER_TRIGGER.Tower);
+        Layer(sensor, TheLayerTriggerManager.LAYER_TRIGGER.Tower_Sensor);
         return go;
     }
 
@@ -215,9 +217,18 @@ internal class Gameplay
         h.m_aniAttack = Anim(eHero + "_Attack", 1f, arrShot[(int)eHero]);
         Obj("Body", Obj("Render", go.transform).transform, typeof(SpriteRenderer), typeof(Animator), typeof(HeroShot))
             .GetComponent<Animator>().clips = new[] { h.m_aniIdel, h.m_aniMove, h.m_aniAttack };
-        Obj("Sensor", go.transform, typeof(CircleCollider2D), typeof(SensorOfHero)).GetComponent<CircleCollider2D>().isTrigger = true;
+        GameObject sensor = Obj("Sensor", go.transform, typeof(CircleCollider2D), typeof(SensorOfHero));
+        sensor.GetComponent<CircleCollider2D>().isTrigger = true;
         h.m_tranStartingBullet = Obj("BulletPos", go.transform, new Vector3(0, 0.4f, 0)).transform;
+        Layer(go, TheLayerTriggerManager.LAYER_TRIGGER.Hero);
+        Layer(sensor, TheLayerTriggerManager.LAYER_TRIGGER.Hero_Sensor);
         return go;
+    }
+
+    /// <summary>The depth (distance from the camera) that the object takes a second after it starts.</summary>
+    private static void Layer(GameObject go, TheLayerTriggerManager.LAYER_TRIGGER eLayer)
+    {
+        go.AddComponent<TheLayerTriggerManager>().eLayerTrigger = eLayer;
     }
 
     private GameObject BuildPos(Transform pParent, Vector2 pPos, string pName)
@@ -251,18 +262,18 @@ internal class Gameplay
         lv.m_iGiftGem2Stars = 5 + 3 * pMini;
         lv.m_iGiftGem1Stars = 2 + pMini;
 
-        GameObject bg = Obj("Background", go.transform, new Vector3(0, 0, 7), typeof(BoxCollider2D), typeof(SpriteRenderer), typeof(TheLayerTriggerManager));
+        GameObject bg = Obj("Background", go.transform, new Vector3(0, 0, 7), typeof(BoxCollider2D), typeof(SpriteRenderer));
         bg.tag = TheStringDefine.TAB_BACKGROUND;
         bg.GetComponent<BoxCollider2D>().size = new Vector2(18, 10);
-        bg.GetComponent<TheLayerTriggerManager>().eLayerTrigger = TheLayerTriggerManager.LAYER_TRIGGER.Background;
+        Layer(bg, TheLayerTriggerManager.LAYER_TRIGGER.Background);
         // Each path collider: centre x, y and size x, y.
         float[][] arrPath = { new[] { -5.25f, 1f, 6.5f, 2f }, new[] { -2f, 0f, 2f, 3.5f }, new[] { 3.25f, -1f, 10.5f, 2f } };
         foreach (float[] p in arrPath)
         {
-            GameObject path = Obj("Path", go.transform, new Vector3(p[0], p[1], 6), typeof(BoxCollider2D), typeof(TheLayerTriggerManager));
+            GameObject path = Obj("Path", go.transform, new Vector3(p[0], p[1], 6), typeof(BoxCollider2D));
             path.tag = TheStringDefine.TAB_PATH;
             path.GetComponent<BoxCollider2D>().size = new Vector2(p[2], p[3]);
-            path.GetComponent<TheLayerTriggerManager>().eLayerTrigger = TheLayerTriggerManager.LAYER_TRIGGER.Path;
+            Layer(path, TheLayerTriggerManager.LAYER_TRIGGER.Path);
         }
         for (int r = 0; r < 4; r++)
         {

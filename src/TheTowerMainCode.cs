@@ -67,10 +67,10 @@ public class TheTowerMainCode : MonoBehaviour
 
 			if (m_objEnemyTarget == null) {
 				
-				// With no target, any pending Shot calls are cancelled. For Soldier towers this
-				// also cancels a scheduled ResetBloodTowerSoldier.
-				if (IsInvoking ())
-					CancelInvoke ();
+				// With no target, any pending Shot calls are cancelled; a Soldier tower's scheduled
+				// ResetBloodTowerSoldier still runs.
+				if (IsInvoking ("Shot"))
+					CancelInvoke ("Shot");
 				
 				if (LIST_ENEMY.Count == 0) {
 
