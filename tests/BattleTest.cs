@@ -151,7 +151,7 @@ public class BattleTest : BattleBase
         Run(1.2f);
         Assert.False(Shown("Pre_BuildingTower(Clone)"));
         GameObject tower = Host.Find("Tower_Bow(Clone)");
-        Assert.Equal(new Vector2(0f, 0.6f), (Vector2)tower.transform.position);
+        Assert.True(new Vector2(0f, 0.6f) == (Vector2)tower.transform.position);
         Assert.Same(Host.Find("SPACE_CONTAINER").transform, tower.transform.parent);
     }
 
@@ -259,6 +259,6 @@ public class BattleTest : BattleBase
         Assert.False(tower.activeSelf);
         Assert.False(Shown("PopUp_Properties_Left"));
         Host.Wait(0.1f);
-        Assert.Equal(new Vector2(0f, 0.6f), (Vector2)Host.Find("BuildPos(Clone)").transform.position);
+        Assert.True(new Vector2(0f, 0.6f) == (Vector2)Host.Find("BuildPos(Clone)").transform.position);
     }
 }

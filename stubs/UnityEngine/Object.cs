@@ -255,4 +255,8 @@ namespace UnityEngine
     }
 
     public sealed class Coroutine { }
+
+    /// <summary>A private field that Instantiate copies like a public one.</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
 }

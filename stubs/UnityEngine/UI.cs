@@ -60,7 +60,10 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
+        [SerializeField] private float m_FillAmount = 1f;
+
+        /// <summary>Kept between 0 and 1, as in Unity.</summary>
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
     }
 
     public class Button : Behaviour
