@@ -40,6 +40,18 @@ public abstract class BattleBase : GameTest
 
     protected static int Coins { get { return ThePlayerManager.Instance.iMyCoin; } }
 
+    /// <summary>Runs until an enemy is hurt (its health bar's child shrinks) or killed (its coins paid).</summary>
+    protected static bool WaitForAHit(float pSeconds)
+    {
+        int iCoin = Coins;
+        for (float t = 0; t < pSeconds; t += 0.1f)
+        {
+            Run(0.1f);
+            if (Coins > iCoin || Enemies().Exists(e => e.m_tranBarBlood.GetChild(0).localScale.x < 1f)) return true;
+        }
+        return false;
+    }
+
     protected GameObject BuildTower(float x, float y, TheTowerConfig.TOWER_TYPE eType)
     {
         Host.Tap(x, y);
@@ -180,13 +192,7 @@ public class BattleTest : BattleBase
         BuildTower(-5f, -0.8f, eType);
         StartWaves();
         int iCoin = Coins;
-        bool bHurt = false;
-        for (int i = 0; i < 200 && !bHurt; i++)
-        {
-            Run(0.1f);
-            bHurt = Coins > iCoin || Enemies().Exists(e => e.m_tranBarBlood.GetChild(0).localScale.x < 1f);
-        }
-        Assert.True(bHurt);
+        Assert.True(WaitForAHit(20f));
         Run(20f);
         Assert.True(Coins >= iCoin + GameConfig.GIFT_COIN_WHEN_KILLED_ENEMY);
     }

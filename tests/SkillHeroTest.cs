@@ -93,14 +93,7 @@ public class HeroTest : BattleBase
         Assert.True(new Vector2(4f, -1.2f) == (Vector2)hero.transform.position);
         Assert.False(Shown("m_txtSelectTarget"));
 
-        int iCoin = Coins;
-        bool bHurt = false;
-        for (int i = 0; i < 190 && !bHurt; i++)
-        {
-            Run(0.1f);
-            bHurt = Coins > iCoin || Enemies().Exists(e => e.m_tranBarBlood.GetChild(0).localScale.x < 1f);
-        }
-        Assert.True(bHurt);
+        Assert.True(WaitForAHit(19f));
         Run(20f);
         Assert.False(hero);
         Assert.Equal(0f, CoverOf(eHero), 2);
