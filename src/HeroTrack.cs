@@ -57,8 +57,8 @@ public class HeroTrack : MonoBehaviour {
         m_txtInfoReload.fontSize = Screen.width / 45;
         m_txtInfoTimelife.fontSize = Screen.width / 45;
         m_txtInfoDamage.fontSize = Screen.width / 45;
-        m_buBuy.GetComponentInChildren<Text>().fontSize = Screen.width / 30;
-        m_buUpgrade.GetComponentInChildren<Text>().fontSize = Screen.width / 30;
+        m_buBuy.GetComponentInChildren<Text>(true).fontSize = Screen.width / 30;
+        m_buUpgrade.GetComponentInChildren<Text>(true).fontSize = Screen.width / 30;
 
         m_iHeroIcon.sprite = TheHeroManager.Instance.LIST_HERO_IN_GAME[(int)m_eHero].SpriIcon;
         // Unlocked heroes show the gem upgrade button with its price; locked heroes show the lock

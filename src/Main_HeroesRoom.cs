@@ -91,10 +91,10 @@ public class Main_HeroesRoom : MonoBehaviour {
 		m_txtScHeroName.text = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].Hero_Name.ToUpper ();
 		// The level is always shown out of 20, e.g. "7/20".
 		m_txtScLevel.text = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eLevel.ToString ()+"/20";
-		// Each stat reads "current->current+upgrade step", e.g. distance 5 with step 1 gives
-		// "5->6m".
+		// Each stat reads "current->next level", the next being current+upgrade step, e.g.
+		// distance 5 with step 1 gives "5->6m"; the reload goes down by its step.
 		m_txtScInfoDistance.text = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_Distance.ToString ()+"->"+(TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_Distance+TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].m_iUnitUpgrate_Distance).ToString()+"m";
-		m_txtScInfoReload.text = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_TimeReload.ToString ()+"->"+(TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_TimeReload+TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].m_iUnitUpgrate_TimeReload).ToString()+"s";
+		m_txtScInfoReload.text = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_TimeReload.ToString ()+"->"+(TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_TimeReload-TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].m_iUnitUpgrate_TimeReload).ToString()+"s";
 		m_txtScInfoTimelife.text = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_TimeLife.ToString ()+"->"+(TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_TimeLife+TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].m_iUnitUpgrate_Timelife).ToString()+"s";
 		m_txtScInfoDamage.text = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_Damege_Bow.ToString ()+"->"+(TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_Damege_Bow+TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].m_iUnitUpgrate_DamageBow).ToString();
 		m_imaScIcon.sprite = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].SpriBody;
