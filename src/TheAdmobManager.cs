@@ -24,9 +24,14 @@ public class TheAdmobManager : MonoBehaviour {
 		InterstitialRequest ();
 		RewardedVideoRequest ();
 		
-		// Subscribed once; RewardBasedVideoAd.Instance is a shared singleton, so loading again
-		// keeps this handler.
+		// RewardBasedVideoAd.Instance is a shared singleton, so loading again keeps this handler;
+		// a manager made anew (after a reset) subscribes once more and OnDestroy drops the old one.
 		m_rewardVideo.OnAdRewarded += HandledOnAdRewarded;
+	}
+
+	void OnDestroy()
+	{
+		m_rewardVideo.OnAdRewarded -= HandledOnAdRewarded;
 	}
 
 	private void BannerRequets()

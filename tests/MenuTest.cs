@@ -104,6 +104,11 @@ public class MenuTest : GameTest
         Assert.Empty(ThePlayerSavingData.Instance.LIST_STAR_WORLD_GRASS_1);
         Assert.False(ThePlayerSavingData.Instance.bNeverShowRating());
         Assert.False(ThePopUpManager.Instance.ShowingPopup());
+
+        // The video's reward is paid once, not once more for each manager made since the start.
+        Click("m_buPlay");
+        Click("m_buFreeGem");
+        Assert.Equal(110, ThePlayerManager.Instance.iMyGem);
     }
 
     [Fact]

@@ -8,7 +8,7 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Space, Return, Escape, Backspace }
+    public enum KeyCode { None, Space }
 
     public static class Input
     {
