@@ -23,7 +23,7 @@ internal static class Persistent
 
         go = EngineHost.Prefab("TheGameDataManager", typeof(TheGameDataManager));
         TheGameDataManager data = go.GetComponent<TheGameDataManager>();
-        data.SHOWING_NAME = "Lord Defense";
+        data.SHOWING_NAME = "Example Defence";
         data.GEM_FREE_REWARDED_VIDEO = 10;
         data.GEM_SKILL_SUPPORT_FREEZE = 20;
         data.GEM_SKILL_SUPPORT_EXPLOSION = 25;

@@ -115,6 +115,6 @@ public class LevelSelectionTest : GameTest
         ToLevelSelection(new int[0], new int[0], new int[0]);
         Printed();
         Click("m_buBugReport");
-        Assert.Contains("OPEN URL: mailto:support@studio.example?subject=[BUG REPORT] Lord Defense", Printed());
+        Assert.Contains("OPEN URL: mailto:support@studio.example?subject=[BUG REPORT] Example Defence", Printed());
     }
 }

@@ -18,7 +18,7 @@ public class MenuTest : GameTest
         string s = Printed();
         Assert.Contains("OPEN URL: " + TheStringDefine.LINK_LIKE_GAME, s);
         Assert.Contains("OPEN URL: " + TheStringDefine.LINK_HOME, s);
-        Assert.Contains("OPEN URL: mailto:support@studio.example?subject=[Lord Defense] :", s);
+        Assert.Contains("OPEN URL: mailto:support@studio.example?subject=[Example Defence] :", s);
         Assert.Contains("OPEN URL: https://play.google.com/store/apps/details?id=com.example.castle", s);
 
         Click("m_buFacebook");

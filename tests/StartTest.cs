@@ -16,7 +16,7 @@ public class StartTest : GameTest
         Host.Wait(3f);
 
         Assert.Equal("Menu", EngineHost.ActiveScene);
-        Assert.Equal("Lord Defense", TextOf("m_txtNameGame"));
+        Assert.Equal("Example Defence", TextOf("m_txtNameGame"));
         string s = Printed();
         Assert.Contains("ADS: interstitial", s);
         Assert.Contains("PROMOTION: ", s);
