@@ -194,6 +194,8 @@ public class ThePlayerSavingData : MonoBehaviour
 	/// </summary>
 	public void ResetGame()
 	{
+		// The open popups close, and save, before the data goes.
+		ThePopUpManager.Instance.CloseAllPopUp();
 		File.Delete(TheStringDefine.LINK_STOGE_DATA);
 		PlayerPrefs.DeleteAll();
 		TheStringDefine.OpenScene_Loading();

@@ -38,9 +38,9 @@ public class ThePopUpManager : MonoBehaviour
 
 	/// <summary>
 	/// The popups stay with this object across scene loads, so a new scene starts with all of them
-	/// closed.
+	/// closed. A reset closes them before it removes the data, as some save when they close.
 	/// </summary>
-	private void CloseAllPopUp(Scene pScene, LoadSceneMode pMode)
+	public void CloseAllPopUp(Scene pScene = default(Scene), LoadSceneMode pMode = LoadSceneMode.Single)
 	{
 		for (int i = 0; i < transform.childCount; i++)
 		{

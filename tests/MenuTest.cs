@@ -89,7 +89,9 @@ public class MenuTest : GameTest
         PlayerPrefs.SetString(ThePlayerSavingData.LOCK_TICK, "yes");
         ThePlayerSavingData.Instance.SAVE_DATA();
 
-        Click("m_buCredits");
+        // Through the settings panel, which saves again as the reset closes it.
+        Click("m_buSetting");
+        Click("m_buAbout_Setting");
         Assert.Equal("support@studio.example", TextOf("m_txtEmail_About"));
         Assert.Equal("Game by Example Author", TextOf("m_txtGameBy_About"));
         Click("m_buResetGame_About");
