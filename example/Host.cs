@@ -15,7 +15,6 @@ public static class Host
     public static void Boot(string pDataDir)
     {
         EngineHost.Reset();
-        TheSupportManager.CO_FREEZE = 1f;
         Screen.SetResolution(1280, 720, false);
         EngineHost.SetDataPath(Path.GetFullPath(pDataDir));
         TheStringDefine.LINK_STOGE_DATA = Application.persistentDataPath + "/Data.dat";

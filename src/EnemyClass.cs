@@ -48,9 +48,15 @@ public class EnemyClass : MonoBehaviour {
 	public int m_iNumberChildWasBorn;
 	public bool m_bIsBoss;
 
+	// The prefab's health and speed, which each Init of a pooled enemy starts from.
+	private int m_iBaseMaxBlood;
+	private float m_fBaseSpeed;
+
 	void Awake()
 	{
 		m_thisTran = transform;
+		m_iBaseMaxBlood = m_iMaxBlood;
+		m_fBaseSpeed = m_fSpeed;
 
 		try
 		{
@@ -66,13 +72,13 @@ public class EnemyClass : MonoBehaviour {
 
 	/// <summary>
 	/// Adds health per wave on top of the prefab value, and more on NORMAL and HARD. Example: wave
-	/// 3 on HARD adds UNIT_MINI_LEVEL_BLOOD*3 + 30. It adds to m_iMaxBlood, so each call raises it
-	/// again.
+	/// 3 on HARD adds UNIT_MINI_LEVEL_BLOOD*3 + 30. It starts from the prefab value, so a pooled
+	/// enemy used again does not keep the health of its earlier waves.
 	/// </summary>
 	public void EvilStronger()
 	{
 		int iMiniBlood = GameConfig.UNIT_MINI_LEVEL_BLOOD * ThePlayerManager.Instance.iMyCurrentWave;
-		m_iMaxBlood += iMiniBlood;
+		m_iMaxBlood = m_iBaseMaxBlood + iMiniBlood;
 		switch(ThePlayerManager.Instance.eDifficuts)
 		{
 		case ThePlayerManager.DIFFICUTS.EASY:
@@ -114,8 +120,8 @@ public class EnemyClass : MonoBehaviour {
 		m_iBlood = m_iMaxBlood;
 		ShowBarBlood();
 
-		// Speed is multiplied in place, so each Init on the same object compounds the factor.
-		m_fSpeed *= Random.Range (0.7f, 1.2f);
+		// The prefab's speed times a random factor, so each Init on the same object starts anew.
+		m_fSpeed = m_fBaseSpeed * Random.Range (0.7f, 1.2f);
 
 		// Random.Range with ints excludes the upper bound, so this picks roads 0 to 3.
 		m_eMovingPath = (TheLevel.ROAD) Random.Range (0, 4);
@@ -341,6 +347,7 @@ public class EnemyClass : MonoBehaviour {
 
 	public void SpeedAnimation(float pSpeed)
 	{
-		m_aniAnimator.speed = pSpeed;
+		if (m_aniAnimator)
+			m_aniAnimator.speed = pSpeed;
 	}
 }

@@ -83,7 +83,7 @@ public class Main_GamePlay:MonoBehaviour
 		/// <summary>
 		/// An active Boom or Thunder skill takes the tap wherever it lands and nothing else is
 		/// handled for it. Other taps raycast at the touch point and branch on the collider tag. A
-		/// tap that hits no collider leaves hit.collider null.
+		/// tap that hits no collider is ignored.
 		/// </summary>
 		void InputOfGameplay()
 		{
@@ -101,6 +101,8 @@ public class Main_GamePlay:MonoBehaviour
 						}
 					
 						RaycastHit2D hit=Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero);
+						if(!hit)
+								return;
 						switch(hit.collider.tag)
 						{
 						case "isBackground":
@@ -263,7 +265,9 @@ public class Main_GamePlay:MonoBehaviour
 						TheAudioManager.So_Instance.Sound_Button_Click();
 						// Switches between 1x and 2x and records the result so a resume brings
 						// back the same speed. The button shows the sprite for the speed it will
-						// switch to next.
+						// switch to next. While paused it does nothing, so the game stays paused.
+						if(Time.timeScale==0)
+								return;
 						if(Time.timeScale==1)
 						{
 

@@ -91,11 +91,11 @@ public class Main_TowerInfo : MonoBehaviour {
         TheAudioManager.So_Instance.Sound_Button_Click();
         for(int k = 0;k<TheTowerConfig.Instance.LIST_TOWER_IN_GAME.Count;k++)
         {
-            // The tower is matched by type, yet m_iIndexOfTower stores the button index; ShowInfo
-            // reads the config list with it, so button order must match config order.
+            // The tower is matched by type and m_iIndexOfTower keeps its place in the config list,
+            // which ShowInfo reads, so the buttons may come in any order.
             if(LIST_BUTTON[pIndex].pTower == TheTowerConfig.Instance.LIST_TOWER_IN_GAME[k].TowerType)
             {
-                m_iIndexOfTower = pIndex;
+                m_iIndexOfTower = k;
                 m_txtTowerHero.text = TheTowerConfig.Instance.LIST_TOWER_IN_GAME[k].TowerName;
                 m_imaTowerSprite.sprite = LIST_BUTTON[pIndex].pIconTower;
                 m_txtContent.text = TheTowerConfig.Instance.LIST_TOWER_IN_GAME[k].stContent;

@@ -77,10 +77,13 @@ public class Screen_Map : MonoBehaviour {
         if (!CheckingDataReady(m_iIndexMap))
         {
             m_txtNameMap.text = "Comming soon...";
+            m_imageIconMap.color = Color.gray;
         }
-        // Unlike the arrow handlers, this always overwrites the placeholder text and leaves the
-        // icon colour unchanged.
-        m_txtNameMap.text = TheGameDataManager.Instance.LIST_DATA_STATUS[m_iIndexMap].NameWorld;
+        else
+        {
+            m_txtNameMap.text = TheGameDataManager.Instance.LIST_DATA_STATUS[m_iIndexMap].NameWorld;
+            m_imageIconMap.color = Color.white;
+        }
         m_imageIconMap.sprite = TheGameDataManager.Instance.LIST_DATA_STATUS[m_iIndexMap].m_SpriteIconMap;
 
         transform.SetAsLastSibling();

@@ -30,7 +30,7 @@ public class Screen_ShopHeart : MonoBehaviour
     /// </summary>
     void ShowGem()
     {
-        m_txtGem.text = ThePlayerManager.Instance.iHeart.ToString();
+        m_txtGem.text = ThePlayerManager.Instance.iMyGem.ToString();
     }
 
     /// <summary>

@@ -36,6 +36,8 @@ public class TheAdmobManager : MonoBehaviour {
 
 	private void BannerRequets()
 	{
+		if (m_BannerView != null)
+			m_BannerView.Destroy ();
 		m_BannerView = new BannerView (GameConfig.ID_ADMOB_BANNER, AdSize.Banner, AdPosition.Bottom);
 		AdRequest request = new AdRequest.Builder().Build ();
 		m_BannerView.LoadAd (request);
@@ -43,7 +45,7 @@ public class TheAdmobManager : MonoBehaviour {
 
 	public void ShowBanner()
 	{
-		// Each call builds and loads a new BannerView.
+		// Each call builds and loads a new BannerView in place of the last one.
 		BannerRequets ();
 		m_BannerView.Show ();
 		Debug.Log ("AD: SHOW BANNER");
@@ -56,6 +58,8 @@ public class TheAdmobManager : MonoBehaviour {
 
 	private void InterstitialRequest()
 	{
+		if (m_Interstitial != null)
+			m_Interstitial.Destroy ();
 		m_Interstitial = new InterstitialAd (GameConfig.ID_ADMOB_INTERSTITIAL);
 		AdRequest request = new AdRequest.Builder().Build ();
 		m_Interstitial.LoadAd (request);

@@ -97,8 +97,8 @@ public class TheLevel : MonoBehaviour
 				TheLevel.POOL_EVIL pPOOL;
 				pPOOL.pTypeEvil = (TheEvilConfigManager.EVIL_TYPE)i;
 				
-				// Each enemy type gets 12 pooled objects. A mini-wave's count indexes this array,
-				// so no count may exceed 12.
+				// Each enemy type gets 12 pooled objects, shared by the mini-waves of that type in
+				// a wave, so their counts together should not exceed 12.
 				pPOOL.ArrayEvil = new GameObject[12];
 				
 				for(int j = 0 ; j < pPOOL.ArrayEvil.Length;j++)
@@ -188,7 +188,7 @@ public class TheLevel : MonoBehaviour
 				// for Destroy Scene
 				if(!Main_GamePlay.Instance || Main_GamePlay.Instance.m_bIsShuttingDown)
 				{
-					yield return null;
+					yield break;
 				}
 				
 				// Find EVIL in Object pool
@@ -197,7 +197,9 @@ public class TheLevel : MonoBehaviour
 					if(pIndex == (int)LIST_POOL_EVIL[z].pTypeEvil)
 					{
 						
-						for(int q = 0; q < pWave.LIST_MINI_WAVE[i].iNumber;q++)
+						// Each enemy of the mini-wave takes the first free one in the pool, so a second
+						// mini-wave of the same type goes on past the first one's.
+						for(int q = 0; q < LIST_POOL_EVIL[z].ArrayEvil.Length;q++)
 						{
 							
 							if(LIST_POOL_EVIL[z].ArrayEvil[q].activeInHierarchy == false)
@@ -227,7 +229,7 @@ public class TheLevel : MonoBehaviour
 								// End Boss
 								
 								LIST_POOL_EVIL[z].ArrayEvil[q].GetComponent<EnemyClass>().m_fTimeDelayToMove = 3.0F*q;
-								
+								break;
 							}
 						}
 						

@@ -93,6 +93,9 @@ public class TheSupportManager : MonoBehaviour
 		m_fCountTimeDelayUpgrade = GameConfig.TIME_DELAY_SKILL_UPGRADE;
 		m_fCountTimeDelayThunder = GameConfig.TIME_DELAY_SKILL_THUNDER;
 
+		// A freeze cut short by leaving the battle must not slow the next one.
+		CO_FREEZE = 1;
+
 		ShowTextNumSkillAll ();
 	}
 
@@ -156,8 +159,6 @@ public class TheSupportManager : MonoBehaviour
 		// BOOM  //
 		else if (pButton == m_buBoom) {
 
-			TheAudioManager.So_Instance.Sound_Button_Click ();
-
 			if (ThePlayerManager.Instance.iNumSkillBoom > 0 && m_bAllowBoom) {
 				ThePlayerManager.Instance.iNumSkillBoom--;
 
@@ -194,8 +195,6 @@ public class TheSupportManager : MonoBehaviour
 		// THIS SKILL ONLY USED FOR HELP UPDATE TOWER BECOME STRONGER //
 		else if (pButton == m_buUprade) {
 
-			TheAudioManager.So_Instance.Sound_Button_Click ();
-
 			if (ThePlayerManager.Instance.iNumSkillUpgrade > 0 && m_bAllowUpgrade) {
 				ThePlayerManager.Instance.iNumSkillUpgrade--;
 
@@ -229,8 +228,6 @@ public class TheSupportManager : MonoBehaviour
 
 		// THUNDER //
 		else if (pButton == m_buThunder) {
-
-			TheAudioManager.So_Instance.Sound_Button_Click ();
 
 			if (ThePlayerManager.Instance.iNumSkillThunder > 0 && m_bAllowThunder) {
 

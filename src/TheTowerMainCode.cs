@@ -257,7 +257,8 @@ public class TheTowerMainCode : MonoBehaviour
 
 								m_objEnemyTarget.GetComponent<EnemyClass> ().SetEvil_Move ();
 				
-								Invoke ("ResetBloodTowerSoldier", 4);
+								if (!IsInvoking ("ResetBloodTowerSoldier"))
+										Invoke ("ResetBloodTowerSoldier", 4);
 
 								if (IsInvoking ("Shot"))
 										CancelInvoke ("Shot");

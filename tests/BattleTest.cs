@@ -142,9 +142,36 @@ public class BattleTest : BattleBase
     }
 
     [Fact]
+    public void Waves_TwoMiniWavesOfOneTypeBothCome_PooledEnemiesStartAgainFromThePrefab()
+    {
+        ToBattle(0, 3);
+        ThePlayerManager.Instance.eDifficuts = ThePlayerManager.DIFFICUTS.EASY;
+        TheLevel.MINI_WAVE[] arrMini = { new TheLevel.MINI_WAVE { iNumber = 4 }, new TheLevel.MINI_WAVE { iNumber = 3 } };
+        TheLevel.Instance.LIST_WAVE[0] = new TheLevel.WAVE_CONFIG { Name = "Wave 1", LIST_MINI_WAVE = arrMini };
+        StartWaves();
+        Assert.Equal(7, Enemies().Count);
+
+        // The four waves before the boss's use the same pooled enemies again.
+        for (int w = 0; w < 4; w++)
+        {
+            Assert.Equal((w + 1) + "/5", TextOf("m_txtWave"));
+            foreach (EnemyClass e in Enemies())
+            {
+                EnemyClass prefab = TheEvilConfigManager.Instance.LIST_EVIL_IN_GAME[e.name == "Evil_1(Clone)" ? 0 : 1].ePrefab.GetComponent<EnemyClass>();
+                Assert.Equal(prefab.m_iMaxBlood + GameConfig.UNIT_MINI_LEVEL_BLOOD * w, e.m_iMaxBlood);
+                Assert.InRange(e.m_fSpeed, prefab.m_fSpeed * 0.7f, prefab.m_fSpeed * 1.2f);
+                e.HitBullet(-10000);
+            }
+            Run(1.1f);
+        }
+    }
+
+    [Fact]
     public void Build_SpotOpensThePopup_BuyingTakesCoins_BarThenTower()
     {
         ToBattle(0, 2);
+        Host.Tap(20f, 20f);
+        Assert.DoesNotContain("Exception", Printed());
         Host.Tap(0f, 0.6f);
         Host.Wait(0.1f);
         GameObject spot = Host.Find("BuildPos_3");
@@ -189,7 +216,7 @@ public class BattleTest : BattleBase
     public void Towers_ShootWhatEntersTheSensor_AndTakeHealth(TheTowerConfig.TOWER_TYPE eType)
     {
         ToBattle(0, 2);
-        BuildTower(-5f, -0.8f, eType);
+        BuildTower(0f, 0.6f, eType);
         StartWaves();
         int iCoin = Coins;
         Assert.True(WaitForAHit(20f));
@@ -229,6 +256,7 @@ public class BattleTest : BattleBase
         Run(4.2f);
         Assert.All(arrSoldier, s => Assert.True(s.gameObject.activeSelf));
         Assert.Equal(1f, arrSoldier[0].m_tranBarBlood.localScale.x);
+        Assert.False(tower.GetComponent<TheTowerMainCode>().IsInvoking("ResetBloodTowerSoldier"));
     }
 
     [Fact]

@@ -165,6 +165,8 @@ public class TowerInfoTest : GameTest
     public void TowerInfo_ShowsEachTowerByLevel_NextAndBackWrap()
     {
         StartToMenu();
+        // The buttons need not come in the order of the tower list.
+        TheTowerConfig.Instance.LIST_TOWER_IN_GAME.Reverse();
         Click("m_buPlay");
         Click("m_buTowerInfo");
         Assert.Equal("TowerInfo", EngineHost.ActiveScene);

@@ -29,6 +29,15 @@ public class SkillTest : BattleBase
         Run(10.2f);
         Assert.Equal(1f, TheSupportManager.CO_FREEZE);
         Assert.False(Shown("m_imaFreezeSkill"));
+
+        // A replay within the ten seconds starts at full speed.
+        Run(10f);
+        Click("Skill_Freeze");
+        Assert.Equal(0.3f, TheSupportManager.CO_FREEZE);
+        Click("m_buPause");
+        Click("m_buReplay_Pause");
+        Host.Wait(0.1f);
+        Assert.Equal(1f, TheSupportManager.CO_FREEZE);
     }
 
     [Theory]

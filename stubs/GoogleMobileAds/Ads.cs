@@ -1,5 +1,6 @@
 // Stand-in for the mobile ads SDK (not its code): ads load at once, Show prints a line naming the ad
-// and its id, and a shown rewarded video pays its reward (the viewer watched it to the end).
+// and its id, a destroyed ad no longer shows, and a shown rewarded video pays its reward (the viewer
+// watched it to the end).
 using System;
 using UnityEngine;
 
@@ -32,6 +33,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { m_bLoaded = true; }
         public void Show() { if (m_bLoaded) Debug.Log("ADS: banner " + m_strId + " shown"); }
         public void Hide() { Debug.Log("ADS: banner " + m_strId + " hidden"); }
+        public void Destroy() { m_bLoaded = false; }
     }
 
     public class InterstitialAd
@@ -43,6 +45,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request) { m_bLoaded = true; }
         public bool IsLoaded() { return m_bLoaded; }
+        public void Destroy() { m_bLoaded = false; }
 
         public void Show()
         {
