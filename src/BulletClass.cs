@@ -34,7 +34,7 @@ public class BulletClass : MonoBehaviour {
 
 	public void Init()
 	{
-		m_vTargetEnemy = (Vector2)m_TargetEnemy.position;
+		m_vTargetEnemy = m_TargetEnemy.position;
 		m_tranRender.localPosition = Vector2.zero;
 		m_tranRender.eulerAngles=Vector3.zero;
 
@@ -42,9 +42,9 @@ public class BulletClass : MonoBehaviour {
 		if (m_eBulletType == TYPE.Magic) {
 			// Magic pushes the road point below by twice the distance plus 0.1, Store, Mine and
 			// Bow above; at distance 3 that is -6.2 or 6, so the render trails behind and arcs.
-			m_Road.localPosition=new Vector2(0,-2*(Vector2.Distance((Vector2)transform.position,(Vector2)m_TargetEnemy.position)+0.1f));
+			m_Road.localPosition=new Vector2(0,-2*(Vector2.Distance(transform.position,m_TargetEnemy.position)+0.1f));
 		} else {
-			m_Road.localPosition=new Vector2(0,2*Vector2.Distance((Vector2)transform.position,(Vector2)m_TargetEnemy.position));
+			m_Road.localPosition=new Vector2(0,2*Vector2.Distance(transform.position,m_TargetEnemy.position));
 		}
 	}
 
@@ -54,7 +54,7 @@ public class BulletClass : MonoBehaviour {
 		// While the target is off camera the last seen position is kept, so the shot still lands
 		// where the enemy was.
 		if (Main_GamePlay.Instance.InPlaceCameraRendere (m_TargetEnemy)) {
-			m_vTargetEnemy = (Vector2)m_TargetEnemy.position;
+			m_vTargetEnemy = m_TargetEnemy.position;
 		}
 
 		if (m_eBulletType == TYPE.Bow) {
@@ -62,8 +62,8 @@ public class BulletClass : MonoBehaviour {
 		}
 
 		// The road moves at 5x speed and the render chases it at 3x, giving the curved flight.
-		m_Road.position = Vector2.MoveTowards ((Vector2)m_Road.position, m_vTargetEnemy, 5 * Time.deltaTime*m_iSpeed);
-		m_tranRender.position = Vector2.MoveTowards ((Vector2)m_tranRender.position, (Vector2)m_Road.position, 3 * Time.deltaTime*m_iSpeed);
+		m_Road.position = Vector2.MoveTowards (m_Road.position, m_vTargetEnemy, 5 * Time.deltaTime*m_iSpeed);
+		m_tranRender.position = Vector2.MoveTowards (m_tranRender.position, m_Road.position, 3 * Time.deltaTime*m_iSpeed);
 
 		// Impact only when both points have reached the target; damage is sent negated and only if
 		// the enemy is still on camera.
@@ -104,7 +104,7 @@ public class BulletClass : MonoBehaviour {
 			}
 			break;
 		case TYPE.Magic:
-			ObjectPollingClass.Instance.CallObjPolling_Normal(ObjectPollingClass.POLLING.Eff_HitBulletMagic ,(Vector2)m_tranRender.position+ (Vector2)(Random.Range(-0.1f,0.1f)*Vector2.one),1f);
+			ObjectPollingClass.Instance.CallObjPolling_Normal(ObjectPollingClass.POLLING.Eff_HitBulletMagic ,(Vector2)m_tranRender.position+ Random.Range(-0.1f,0.1f)*Vector2.one,1f);
 			break;
 	
 		}

@@ -20,10 +20,10 @@ public class BulletMagic : MonoBehaviour {
 		// SAFE_POSTION is skipped so the shot keeps its last target rather than following a parked
 		// enemy.
 		if (m_tranTargetEnemy && (Vector2)m_tranTargetEnemy.position != GameConfig.SAFE_POSTION) {
-			m_vTarget=(Vector2)m_tranTargetEnemy.position;
+			m_vTarget=m_tranTargetEnemy.position;
 		}
 
-		m_tranRender.position = Vector2.MoveTowards ((Vector2)m_tranRender.position, m_vTarget, Time.deltaTime *m_fSpeed);
+		m_tranRender.position = Vector2.MoveTowards (m_tranRender.position, m_vTarget, Time.deltaTime *m_fSpeed);
 
 		if ((Vector2)m_tranRender.position == m_vTarget)
 		{

@@ -34,8 +34,8 @@ public class BulletOfHeroes : MonoBehaviour {
 
 			// Within 0.2 units counts as a hit, so the shot need not reach the exact enemy
 			// position.
-			if (Vector2.Distance ((Vector2)m_tranThis.position, (Vector2)m_tranEnemy.position) > 0.2f) {
-				m_tranThis.position = Vector2.MoveTowards ((Vector2)m_tranThis.position, (Vector2)m_tranEnemy.position, m_fSpeed * Time.deltaTime);
+			if (Vector2.Distance (m_tranThis.position, m_tranEnemy.position) > 0.2f) {
+				m_tranThis.position = Vector2.MoveTowards (m_tranThis.position, m_tranEnemy.position, m_fSpeed * Time.deltaTime);
  
 			} else {
 				// can damage

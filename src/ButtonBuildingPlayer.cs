@@ -38,7 +38,7 @@ public class ButtonBuildingPlayer : MonoBehaviour
         if (ThePlayerManager.Instance.iMyCoin >= iPriceToBuy)
         {
             GameObject objTowerBuilding = Instantiate(Main_GamePlay.Instance.m_objPreBuildingTower,
-                                    (Vector2)Main_GamePlay.Instance.m_objPosWasChooseToBildTower.transform.position, Quaternion.identity) as GameObject;
+                                    (Vector2)Main_GamePlay.Instance.m_objPosWasChooseToBildTower.transform.position, Quaternion.identity);
 
             // The chosen spot is destroyed and replaced by a building placeholder that is handed
             // the tower prefab.

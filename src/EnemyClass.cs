@@ -339,7 +339,7 @@ public class EnemyClass : MonoBehaviour {
 		}
 		
 		for (int i = 0; i < pNumber; i ++) {
-			GameObject go = (GameObject)Instantiate(m_objBornEvil, m_thisTran.position, Quaternion.identity);
+			GameObject go = Instantiate(m_objBornEvil, m_thisTran.position, Quaternion.identity);
 			go.GetComponent<EnemyClass>().m_iIndexMovingPath = m_iIndexMovingPath;
 			go.GetComponent<EnemyClass>().m_eMovingPath = m_eMovingPath;
 		}

@@ -121,28 +121,28 @@ public class HeroTrack : MonoBehaviour {
                     // E.g. reload 1.00 minus 0.15 gives 0.85, held at m_fMinTimeReload if that is
                     // higher.
                     temp.eHero_Distance += temp.m_iUnitUpgrate_Distance;
-                    temp.eHero_Distance = (float)System.Math.Round((double)temp.eHero_Distance, 2);
+                    temp.eHero_Distance = (float)System.Math.Round(temp.eHero_Distance, 2);
                     if (temp.eHero_Distance > TheHeroManager.Instance.m_iMaxDistance)
                     {
                         temp.eHero_Distance = TheHeroManager.Instance.m_iMaxDistance;
                     }
 
                     temp.eHero_TimeReload -= temp.m_iUnitUpgrate_TimeReload;
-                    temp.eHero_TimeReload = (float)System.Math.Round((double)temp.eHero_TimeReload, 2);
+                    temp.eHero_TimeReload = (float)System.Math.Round(temp.eHero_TimeReload, 2);
                     if (temp.eHero_TimeReload < TheHeroManager.Instance.m_fMinTimeReload)
                     {
                         temp.eHero_TimeReload = TheHeroManager.Instance.m_fMinTimeReload;
                     }
 
                     temp.eHero_Damege_Bow += temp.m_iUnitUpgrate_DamageBow;
-                    temp.eHero_Damege_Bow = (int)Mathf.Round((float)temp.eHero_Damege_Bow);
+                    temp.eHero_Damege_Bow = (int)Mathf.Round(temp.eHero_Damege_Bow);
                     if (temp.eHero_Damege_Bow > TheHeroManager.Instance.m_iMaxDamageBow)
                     {
                         temp.eHero_Damege_Bow = TheHeroManager.Instance.m_iMaxDamageBow;
                     }
 
                     temp.eHero_TimeLife += temp.m_iUnitUpgrate_Timelife;
-                    temp.eHero_TimeLife = (float)System.Math.Round((double)temp.eHero_TimeLife, 2);
+                    temp.eHero_TimeLife = (float)System.Math.Round(temp.eHero_TimeLife, 2);
                     if (temp.eHero_TimeLife > TheHeroManager.Instance.m_iMaxTimelife)
                     {
                         temp.eHero_TimeLife = TheHeroManager.Instance.m_iMaxTimelife; 
@@ -156,7 +156,7 @@ public class HeroTrack : MonoBehaviour {
                     TheAudioManager.So_Instance.Sound_HeroLevelUp();
                     // Saving is skipped when no ThePlayerSavingData instance is present, so the
                     // upgrade then lives only in memory.
-                    if ((bool)ThePlayerSavingData.Instance)
+                    if (ThePlayerSavingData.Instance)
                     {
                         ThePlayerSavingData.Instance.SAVE_DATA();
                     }

@@ -62,9 +62,7 @@ public class Main_GamePlay:MonoBehaviour
 				//text level
 				m_txtLevel.text="LEVEL: "+(ThePlayerManager.Instance.iLevelCurrent+1)+" - "+ThePlayerManager.Instance.iMiniLevel;
 				//send google analyst
-				string _str1="Gameplay|"+ThePlayerManager.Instance.iLevelCurrent+"-"+ThePlayerManager.Instance.iMiniLevel;
-				string _str2="Gems: "+ThePlayerManager.Instance.iMyGem;
-				GoogleAnalyticsV4.instance._SentScreen(_str1+" | "+_str2);
+				GoogleAnalyticsV4.instance._SentScreen("Gameplay|"+ThePlayerManager.Instance.iLevelCurrent+"-"+ThePlayerManager.Instance.iMiniLevel+" | Gems: "+ThePlayerManager.Instance.iMyGem);
 
 				
 		}
@@ -91,16 +89,16 @@ public class Main_GamePlay:MonoBehaviour
 				{
 						if(TheSupportManager.Instance.m_eSkill==TheSupportManager.SKILL.Boom)
 						{
-								TheSupportManager.Instance.Skill_Boom((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition));
+								TheSupportManager.Instance.Skill_Boom(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 								return;
 						}
 						else if(TheSupportManager.Instance.m_eSkill==TheSupportManager.SKILL.Thunder)
 						{
-								TheSupportManager.Instance.Skill_Thunder((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition));
+								TheSupportManager.Instance.Skill_Thunder(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 								return;
 						}
 					
-						RaycastHit2D hit=Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero);
+						RaycastHit2D hit=Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero);
 						if(!hit)
 								return;
 						switch(hit.collider.tag)
@@ -125,7 +123,7 @@ public class Main_GamePlay:MonoBehaviour
 							}
 							if(TheSupportManager.Instance.m_eSkill==TheSupportManager.SKILL.CallHero)
 							{
-								ShellHeroes.Instance.CallHero((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition));
+								ShellHeroes.Instance.CallHero(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 								break;
 							}
 							ThePopUpInGameplayManager.Instance.TurnOffPopUp();
@@ -143,8 +141,8 @@ public class Main_GamePlay:MonoBehaviour
 							}
 							else if(ThePopUpInGameplayManager.Instance.PopUpisShowing())
 							{
-									Vector2 _PosOld=(Vector2)Camera.main.ScreenToWorldPoint(ThePopUpInGameplayManager.Instance.PopUpisShowing().transform.position);
-									Vector2 _PosNew=(Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+									Vector2 _PosOld=Camera.main.ScreenToWorldPoint(ThePopUpInGameplayManager.Instance.PopUpisShowing().transform.position);
+									Vector2 _PosNew=Camera.main.ScreenToWorldPoint(Input.mousePosition);
 									// When a popup is already open, a tap within 3 world units of
 									// it is ignored, which stops taps on the popup from reopening
 									// it. The popup position is passed through ScreenToWorldPoint
@@ -197,8 +195,8 @@ public class Main_GamePlay:MonoBehaviour
 							}
 							else if(ThePopUpInGameplayManager.Instance.PopUpisShowing())
 							{
-									Vector2 _PosOld=(Vector2)Camera.main.ScreenToWorldPoint(ThePopUpInGameplayManager.Instance.PopUpisShowing().transform.position);
-									Vector2 _PosNew=(Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+									Vector2 _PosOld=Camera.main.ScreenToWorldPoint(ThePopUpInGameplayManager.Instance.PopUpisShowing().transform.position);
+									Vector2 _PosNew=Camera.main.ScreenToWorldPoint(Input.mousePosition);
 									if(Vector2.Distance(_PosOld,_PosNew)>3)
 									{
 													TheAudioManager.So_Instance.Sound_ShowPoint();
@@ -386,7 +384,7 @@ public class Main_GamePlay:MonoBehaviour
 							break;	
 					}
 				}
-				GameObject _obj = (GameObject)Instantiate(Resources.Load(_path));
+				Instantiate(Resources.Load(_path));
 		}
 
 		public void ShowTextWave()

@@ -85,28 +85,28 @@ public class Main_HeroRoom : MonoBehaviour {
                     // Same step, round and clamp rule per stat as a HeroTrack upgrade, but no
                     // effect, sound or analytics event is played here.
                     temp.eHero_Distance += temp.m_iUnitUpgrate_Distance;
-                    temp.eHero_Distance = (float)System.Math.Round((double) temp.eHero_Distance, 2);
+                    temp.eHero_Distance = (float)System.Math.Round(temp.eHero_Distance, 2);
                     if (temp.eHero_Distance > TheHeroManager.Instance.m_iMaxDistance)
                     {
                         temp.eHero_Distance = TheHeroManager.Instance.m_iMaxDistance;
                     }
 
                     temp.eHero_TimeReload -= temp.m_iUnitUpgrate_TimeReload;
-                    temp.eHero_TimeReload = (float)System.Math.Round((double) temp.eHero_TimeReload, 2);
+                    temp.eHero_TimeReload = (float)System.Math.Round(temp.eHero_TimeReload, 2);
                     if (temp.eHero_TimeReload < TheHeroManager.Instance.m_fMinTimeReload)
                     {
                         temp.eHero_TimeReload = TheHeroManager.Instance.m_fMinTimeReload;
                     }
 
                     temp.eHero_Damege_Bow += temp.m_iUnitUpgrate_DamageBow;
-                    temp.eHero_Damege_Bow = (int)Mathf.Round((float)temp.eHero_Damege_Bow);
+                    temp.eHero_Damege_Bow = (int)Mathf.Round(temp.eHero_Damege_Bow);
                     if (temp.eHero_Damege_Bow > TheHeroManager.Instance.m_iMaxDamageBow)
                     {
                         temp.eHero_Damege_Bow = TheHeroManager.Instance.m_iMaxDamageBow;
                     }
 
                     temp.eHero_TimeLife += temp.m_iUnitUpgrate_Timelife;
-                    temp.eHero_TimeLife = (float)System.Math.Round((double) temp.eHero_TimeLife, 2);
+                    temp.eHero_TimeLife = (float)System.Math.Round(temp.eHero_TimeLife, 2);
                     if (temp.eHero_TimeLife > TheHeroManager.Instance.m_iMaxTimelife)
                     {
                         temp.eHero_TimeLife = TheHeroManager.Instance.m_iMaxTimelife; 
@@ -163,7 +163,7 @@ public class Main_HeroRoom : MonoBehaviour {
         {
             // A zero-length ray picks the 2D collider under the tap point; taps that hit nothing
             // are ignored.
-            RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             if (!hit)
             {
                 return;
@@ -234,10 +234,10 @@ public class Main_HeroRoom : MonoBehaviour {
                     m_txtButtonPrice.text = TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].fDollarPriceUnlock.ToString();
                     m_txtButtonPrice.transform.parent.GetChild(0).GetComponent<SpriteRenderer>().sprite = m_spDollar;
                 }
-                m_txtBar_Distance.text = System.Math.Round ((double)TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_Distance ,2) + "m";
-                m_txtBar_TimeReload.text = System.Math.Round ((double)TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_TimeReload ,2) + "s";
-                m_txtBar_DamageBow.text = Mathf.Round ((float)TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_Damege_Bow) + "";
-                m_txtBar_Timelife.text = System.Math.Round ((double)TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_TimeLife ,2) + "s";
+                m_txtBar_Distance.text = System.Math.Round (TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_Distance ,2) + "m";
+                m_txtBar_TimeReload.text = System.Math.Round (TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_TimeReload ,2) + "s";
+                m_txtBar_DamageBow.text = Mathf.Round (TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_Damege_Bow) + "";
+                m_txtBar_Timelife.text = System.Math.Round (TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_TimeLife ,2) + "s";
 
                 ShowBar(m_BarDistance, TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_Distance, TheHeroManager.Instance.m_iMaxDistance);
                 // The reload bar uses a fixed 5 second scale, so a reload of 2.5 s fills it half
@@ -247,17 +247,17 @@ public class Main_HeroRoom : MonoBehaviour {
                 ShowBar(m_BarTimelife, TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_TimeLife, TheHeroManager.Instance.m_iMaxTimelife);
                 // The preview adds one upgrade unit to each stat but does not apply the maximum
                 // and minimum limits used by an actual upgrade.
-                m_txtContent.text = "NEXT LEVEL \nDistance: " + System.Math.Round ((double)(TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_Distance + 
+                m_txtContent.text = "NEXT LEVEL \nDistance: " + System.Math.Round ((TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_Distance + 
                                                                                              TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].m_iUnitUpgrate_Distance ), 2) + "m\n" +
-                                                            "Reload: " + System.Math.Round ((double)(TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_TimeReload - 
+                                                            "Reload: " + System.Math.Round ((TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_TimeReload - 
                                                                                             TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].m_iUnitUpgrate_TimeReload ), 2) + "s\n" +
-                                                            "Damage: " + Mathf.Round ((float)(TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_Damege_Bow + 
+                                                            "Damage: " + Mathf.Round ((TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_Damege_Bow + 
                                                                                          TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].m_iUnitUpgrate_DamageBow )) + " \n" +
-                                                            "Timelife: " + System.Math.Round((double)(TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_TimeLife + 
+                                                            "Timelife: " + System.Math.Round((TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].eHero_TimeLife + 
                                                                                              TheHeroManager.Instance.LIST_HERO_IN_GAME[pIndex].m_iUnitUpgrate_Timelife), 2) + "s\n";
                 
                 // Every time a hero is chosen, the data is saved if a saving instance is present.
-                if ((bool)ThePlayerSavingData.Instance)
+                if (ThePlayerSavingData.Instance)
                 {
                     ThePlayerSavingData.Instance.SAVE_DATA();
                 }
@@ -276,6 +276,6 @@ public class Main_HeroRoom : MonoBehaviour {
     /// </summary>
     private void ShowBar (Image pBar, float pValue, float pMaxValue)
     {
-        pBar.fillAmount = (pValue * 1f / (pMaxValue * 1f));  
+        pBar.fillAmount = (pValue / pMaxValue);  
     }
 }

@@ -35,7 +35,7 @@ public class Main_Slash : MonoBehaviour {
                 {
                     Destroy(GameObject.Find(LIST_GAMEOBJECT_INSTANCE[i].name));
                 }
-                GameObject instance =  Instantiate(LIST_GAMEOBJECT_INSTANCE[i]) as GameObject;
+                GameObject instance =  Instantiate(LIST_GAMEOBJECT_INSTANCE[i]);
                 // The clone keeps the prefab name so the name lookup above finds it next time.
                 instance.name = LIST_GAMEOBJECT_INSTANCE[i].name;
             }

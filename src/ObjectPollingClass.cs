@@ -90,7 +90,7 @@ public class ObjectPollingClass: MonoBehaviour
 						{
 								_info.arrPolling[i].SetActive(true);
 								_info.arrPolling[i].transform.localScale=Vector3.one*pScale;
-								_info.arrPolling[i].transform.position=(Vector3)pPos;
+								_info.arrPolling[i].transform.position=pPos;
 								break;
 						}
 				}
@@ -104,7 +104,7 @@ public class ObjectPollingClass: MonoBehaviour
 						if(!_info.arrPolling[i].activeInHierarchy)
 						{
 								_info.arrPolling[i].SetActive(true);
-								_info.arrPolling[i].transform.position=(Vector3)pPos;
+								_info.arrPolling[i].transform.position=pPos;
 								// With no target the bullet is already active and positioned but
 								// never gets a target or Init.
 								if(!pTargetEnemy) return;
@@ -124,7 +124,7 @@ public class ObjectPollingClass: MonoBehaviour
 						if(!_info.arrPolling[i].activeInHierarchy)
 						{
 								_info.arrPolling[i].SetActive(true);
-								_info.arrPolling[i].transform.position=(Vector3)pPos;
+								_info.arrPolling[i].transform.position=pPos;
 								if(!pTargetEnemy) return;
 								_info.arrPolling[i].GetComponent<BulletOfHeroes>().m_tranEnemy=pTargetEnemy;
 								_info.arrPolling[i].GetComponent<BulletOfHeroes>().m_iDamage=pDam;
@@ -151,7 +151,7 @@ public class ObjectPollingClass: MonoBehaviour
 						if(!m_arrZombieExploision[i].activeInHierarchy)
 						{
 								m_arrZombieExploision[i].SetActive(true);
-								m_arrZombieExploision[i].transform.position=(Vector3)pPos;
+								m_arrZombieExploision[i].transform.position=pPos;
 								// Picks 0 or 1 at random (the upper bound is exclusive) to mirror
 								// the effect half the time.
 								switch(Random.Range(0,2))
@@ -174,7 +174,7 @@ public class ObjectPollingClass: MonoBehaviour
 						if(!m_arrBowDetail[i].activeInHierarchy)
 						{
 								m_arrBowDetail[i].SetActive(true);
-								m_arrBowDetail[i].transform.position=(Vector3)pPos;
+								m_arrBowDetail[i].transform.position=pPos;
 								m_arrBowDetail[i].transform.eulerAngles=pQuatonion;
 								break;
 						}

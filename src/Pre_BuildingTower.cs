@@ -19,7 +19,7 @@ public class Pre_BuildingTower : MonoBehaviour {
 	IEnumerator IE_BuildingTower(GameObject pTower)
 	{
 		yield return new WaitForSeconds(m_fTimeWaitting);
-		GameObject pGo = (GameObject)Instantiate (pTower, transform.position, Quaternion.identity);
+		GameObject pGo = Instantiate (pTower, transform.position, Quaternion.identity);
 		pGo.transform.SetParent(Main_GamePlay.Instance.SPACE_CONTAINER);
 		TheAudioManager.So_Instance.Sound_BuildingTowerComplete ();
 		ObjectPollingClass.Instance.CallObjPolling_Normal (ObjectPollingClass.POLLING.Eff_SmokeOfCompleteBuildingTower, transform.position, 1f);
@@ -33,7 +33,7 @@ public class Pre_BuildingTower : MonoBehaviour {
 		// Deactivating the object right after building stops Update, so the tower is built once.
 		if(m_fCountTime <= 0)
 		{
-			GameObject pGo = (GameObject)Instantiate (pTower, transform.position, Quaternion.identity);
+			GameObject pGo = Instantiate (pTower, transform.position, Quaternion.identity);
 			pGo.transform.SetParent(Main_GamePlay.Instance.SPACE_CONTAINER);
 			TheAudioManager.So_Instance.Sound_BuildingTowerComplete ();
 			ObjectPollingClass.Instance.CallObjPolling_Normal (ObjectPollingClass.POLLING.Eff_SmokeOfCompleteBuildingTower, transform.position, 1f);

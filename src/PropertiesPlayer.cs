@@ -59,7 +59,7 @@ public class PropertiesPlayer : MonoBehaviour {
 		}else{
 			// At Level_7 the upgrade button is only greyed out and nothing is charged.
 			m_txtUpgrade.transform.parent.GetComponent<Image>().color = Color.gray;
-			m_txtUpgrade.GetComponent<Text>().color = Color.gray;
+			m_txtUpgrade.color = Color.gray;
 			m_txtUpgrade.transform.parent.parent.GetComponent<Image>().color = Color.gray;
 			TheAudioManager.So_Instance.Sound_Button_Back();
 		}
@@ -71,12 +71,12 @@ public class PropertiesPlayer : MonoBehaviour {
 		if(m_objTowerWasChoosed.GetComponent<TheTowerMainCode>().m_eTowerLevel == TheTowerConfig.TOWER_LEVEL.Level_7)
 		{
 			m_txtUpgrade.transform.parent.GetComponent<Image>().color = Color.gray;
-			m_txtUpgrade.GetComponent<Text>().color = Color.gray;
+			m_txtUpgrade.color = Color.gray;
 			m_txtUpgrade.transform.parent.parent.GetComponent<Image>().color = Color.gray;
 		}else
 		{
 			m_txtUpgrade.transform.parent.GetComponent<Image>().color = Color.white;
-			m_txtUpgrade.GetComponent<Text>().color = Color.white;
+			m_txtUpgrade.color = Color.white;
 			m_txtUpgrade.transform.parent.parent.GetComponent<Image>().color = Color.white;
 		}
 

@@ -31,9 +31,9 @@ public class Screen_MiniMap : MonoBehaviour {
             #region OldPos
             // The starting position is captured only once, on the first enable, with zero meaning
             // not yet set. A node placed exactly at the origin would be re-captured every time.
-            if (m_arrMiniMap[i].GetComponent<TheMiniMap>().m_vOldPos == Vector2.zero)
+            if (m_arrMiniMap[i].m_vOldPos == Vector2.zero)
             {
-                m_arrMiniMap[i].GetComponent<TheMiniMap>().m_vOldPos = m_arrMiniMap[i].transform.position;
+                m_arrMiniMap[i].m_vOldPos = m_arrMiniMap[i].transform.position;
             }
             #endregion
 
@@ -98,7 +98,7 @@ public class Screen_MiniMap : MonoBehaviour {
         // Wait runs only after every node's state has been set.
         for (int x = 0; x < m_arrMiniMap.Length; x++)
         {
-            m_arrMiniMap[x].GetComponent<TheMiniMap>().Wait();
+            m_arrMiniMap[x].Wait();
         }
     }
 

@@ -40,14 +40,14 @@ public class Screen_Victory : MonoBehaviour
 	/// </summary>
 	int	SetStar()
 	{
-		if(ThePlayerManager.Instance.iHeart <= (int)(GameConfig.MAX_BLOOD_OF_PLAYER*1f*GameConfig.PERCENT_1_STARS))
+		if(ThePlayerManager.Instance.iHeart <= (int)(GameConfig.MAX_BLOOD_OF_PLAYER*GameConfig.PERCENT_1_STARS))
 		{
-			Debug.Log("STAR: " + (int)(GameConfig.MAX_BLOOD_OF_PLAYER*1f*GameConfig.PERCENT_1_STARS));
+			Debug.Log("STAR: " + (int)(GameConfig.MAX_BLOOD_OF_PLAYER*GameConfig.PERCENT_1_STARS));
 			return 1;
 		}
-		if(ThePlayerManager.Instance.iHeart >= (int)(GameConfig.MAX_BLOOD_OF_PLAYER*1f*GameConfig.PERCENT_3_STARS))
+		if(ThePlayerManager.Instance.iHeart >= (int)(GameConfig.MAX_BLOOD_OF_PLAYER*GameConfig.PERCENT_3_STARS))
 		{
-			Debug.Log("STAR: " + (int)(GameConfig.MAX_BLOOD_OF_PLAYER*1f*GameConfig.PERCENT_3_STARS));
+			Debug.Log("STAR: " + (int)(GameConfig.MAX_BLOOD_OF_PLAYER*GameConfig.PERCENT_3_STARS));
 			return 3;
 		}
 		return 2;

@@ -220,7 +220,7 @@ public class ShellHeroes : MonoBehaviour
 	/// </summary>
 	public void CallHero (Vector2 pPos)
 	{
-		GameObject pHero = Instantiate (m_preHero) as GameObject;
+		GameObject pHero = Instantiate (m_preHero);
 		pHero.transform.position = pPos;
 
 		TheSupportManager.Instance.m_eSkill = TheSupportManager.SKILL.NoThing;

@@ -64,7 +64,7 @@ public class TheLevel : MonoBehaviour
             // Fewer than 6 waves: base coins are waves × (unit − waves), then raised by the same
             // amount again, doubling them. For example, 4 waves gives 4 × (unit − 4) × 2.
             m_iCoinConfigEachLevel = iTotalWave * (GameConfig.UNIT_COIN_FOR_EATCH_WAVE_OF_LEVEL - iTotalWave);
-            m_iCoinConfigEachLevel += (int)((float)(m_iCoinConfigEachLevel)*1.0f);
+            m_iCoinConfigEachLevel += m_iCoinConfigEachLevel;
         }
         else
             m_iCoinConfigEachLevel = iTotalWave * (GameConfig.UNIT_COIN_FOR_EATCH_WAVE_OF_LEVEL - iTotalWave);
@@ -104,7 +104,7 @@ public class TheLevel : MonoBehaviour
 				for(int j = 0 ; j < pPOOL.ArrayEvil.Length;j++)
 				{
 					// Spawned at the safe position and kept inactive until a wave takes them.
-					pPOOL.ArrayEvil[j] = Object.Instantiate(TheEvilConfigManager.Instance.LIST_EVIL_IN_GAME[i].ePrefab,GameConfig.SAFE_POSTION,Quaternion.identity) as GameObject;
+					pPOOL.ArrayEvil[j] = Object.Instantiate(TheEvilConfigManager.Instance.LIST_EVIL_IN_GAME[i].ePrefab,GameConfig.SAFE_POSTION,Quaternion.identity);
 					pPOOL.ArrayEvil[j].SetActive(false);
 				}
 				

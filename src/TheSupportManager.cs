@@ -353,7 +353,7 @@ public class TheSupportManager : MonoBehaviour
 	public void Skill_SoldierSupport (Vector2 pPos)
 	{
 		// Unlike Boom and Thunder, support soldiers are created fresh on every call.
-		GameObject go = Instantiate (m_objEffSoldierSupport) as GameObject;
+		GameObject go = Instantiate (m_objEffSoldierSupport);
 		go.transform.position = pPos;
 		Instance.m_eSkill = SKILL.NoThing;
 		Main_GamePlay.Instance.m_txtSelectTarget.gameObject.SetActive (false);

@@ -26,7 +26,7 @@ public class TheTextManager : MonoBehaviour
 		for (int i = 0; i < LIST_TEXT.Count; i++) {
 			// Entries with no Text assigned are skipped.
 			if (LIST_TEXT[i].m_Text) {
-				LIST_TEXT [i].m_Text.fontSize = (int)(Screen.width * 1.0f / LIST_TEXT[i].fFontSize);
+				LIST_TEXT [i].m_Text.fontSize = (int)(Screen.width / LIST_TEXT[i].fFontSize);
 			}
 		}
 	}

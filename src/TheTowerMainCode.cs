@@ -76,8 +76,8 @@ public class TheTowerMainCode : MonoBehaviour
 
 										if (m_eTowerType == TheTowerConfig.TOWER_TYPE.Soldier) {
 												for (int i = 0; i < m_arrSoldier.Length; i++) {
-														m_arrSoldier [i].GetComponent<TheSoldier> ().m_pEnemy = null;
-														m_arrSoldier [i].GetComponent<TheSoldier> ().Ani_Idel ();
+														m_arrSoldier [i].m_pEnemy = null;
+														m_arrSoldier [i].Ani_Idel ();
 												}
 										}
 
@@ -240,7 +240,7 @@ public class TheTowerMainCode : MonoBehaviour
 								for (int i = 0; i < m_arrSoldier.Length; i++) {
 										m_arrSoldier [i].m_pEnemy = m_objEnemyTarget.transform;
 
-										m_arrSoldier [i].GetComponent<TheSoldier> ().Ani_Move ();
+										m_arrSoldier [i].Ani_Move ();
 
 								}
 
