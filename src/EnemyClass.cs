@@ -278,7 +278,7 @@ public class EnemyClass : MonoBehaviour {
 			{
 				// Reaching the last waypoint counts as getting through, which costs the player
 				// hearts.
-				m_thisTran.position = new Vector2(500,500);
+				m_thisTran.position = GameConfig.SAFE_POSTION;
 				SetEvil_DieAtHome();
 			}else
 			{

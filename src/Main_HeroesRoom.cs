@@ -89,8 +89,8 @@ public class Main_HeroesRoom : MonoBehaviour {
 		TheAudioManager.So_Instance.Sound_Button_Click ();
 		m_objScreenInfo.gameObject.SetActive (true);
 		m_txtScHeroName.text = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].Hero_Name.ToUpper ();
-		// The level is always shown out of 20, e.g. "7/20".
-		m_txtScLevel.text = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eLevel.ToString ()+"/20";
+		// The level is shown out of the maximum level, e.g. "7/20".
+		m_txtScLevel.text = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eLevel.ToString ()+"/"+TheHeroManager.Instance.m_iMaxLevel;
 		// Each stat reads "current->next level", the next being current+upgrade step, e.g.
 		// distance 5 with step 1 gives "5->6m"; the reload goes down by its step.
 		m_txtScInfoDistance.text = TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_Distance.ToString ()+"->"+(TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].eHero_Distance+TheHeroManager.Instance.LIST_HERO_IN_GAME [(int)eHero].m_iUnitUpgrate_Distance).ToString()+"m";

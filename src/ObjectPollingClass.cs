@@ -137,8 +137,8 @@ public class ObjectPollingClass: MonoBehaviour
 		{
 				for(int i=0;i<pArray.Length;i++)
 				{
-						// New objects are made far off screen at (500,500) and start inactive.
-						pArray[i]=(GameObject)Instantiate(pGameoject,Vector2.one*500,Quaternion.identity);
+						// New objects are made far off screen at the safe position and start inactive.
+						pArray[i]=Instantiate(pGameoject,GameConfig.SAFE_POSTION,Quaternion.identity);
 						pArray[i].SetActive(false);
 						pArray[i].transform.SetParent(transform);
 				}
@@ -182,9 +182,7 @@ public class ObjectPollingClass: MonoBehaviour
 		}
 		public void TurnOff_EffThunder()
 		{
-				// Index 7 is Eff_ThunderOfSkillThunder in the POLLING enum.
-				int _num=7;
-				OBJECT_POLING_INFO _info=LIST_OBJ_POLLING[_num];
+				OBJECT_POLING_INFO _info=LIST_OBJ_POLLING[(int)POLLING.Eff_ThunderOfSkillThunder];
 				for(int i=0;i<_info.arrPolling.Length;i++)
 				{
 						if(_info.arrPolling[i])
