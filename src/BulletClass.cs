@@ -19,7 +19,7 @@ public class BulletClass : MonoBehaviour {
 	public int m_iDam;
 
 	Vector3 m_vMoveDirection;
-	float pAngle;
+	float m_fAngle;
 	Quaternion m_quaGoalDirection;
 
 
@@ -116,8 +116,8 @@ public class BulletClass : MonoBehaviour {
 		m_vMoveDirection = m_tranRender.position - m_Road.position ;
 		if (m_vMoveDirection != Vector3.zero)
 		{
-			pAngle = Mathf.Atan2 (m_vMoveDirection.y, m_vMoveDirection.x) * Mathf.Rad2Deg+90;
-			m_quaGoalDirection = Quaternion.AngleAxis(pAngle , Vector3.forward);
+			m_fAngle = Mathf.Atan2 (m_vMoveDirection.y, m_vMoveDirection.x) * Mathf.Rad2Deg+90;
+			m_quaGoalDirection = Quaternion.AngleAxis(m_fAngle , Vector3.forward);
 		}
 		if (m_tranRender.rotation != m_quaGoalDirection)
 		{

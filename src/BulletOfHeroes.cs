@@ -13,7 +13,7 @@ public class BulletOfHeroes : MonoBehaviour {
 	public Vector2 m_vStartingPos;
 
 	Vector3 m_vMoveDirection;
-	float pAngle;
+	float m_fAngle;
 	Quaternion m_quaGoalDirection;
 
 	void Start () {
@@ -65,8 +65,8 @@ public class BulletOfHeroes : MonoBehaviour {
 		m_vMoveDirection = m_tranThis.position - m_tranEnemy.position ;
 		if (m_vMoveDirection != Vector3.zero)
 		{
-			pAngle = Mathf.Atan2 (m_vMoveDirection.y, m_vMoveDirection.x) * Mathf.Rad2Deg+90;
-			m_quaGoalDirection = Quaternion.AngleAxis(pAngle , Vector3.forward);
+			m_fAngle = Mathf.Atan2 (m_vMoveDirection.y, m_vMoveDirection.x) * Mathf.Rad2Deg+90;
+			m_quaGoalDirection = Quaternion.AngleAxis(m_fAngle , Vector3.forward);
 		}
 		if (m_tranThis.rotation != m_quaGoalDirection)
 		{

@@ -6,11 +6,11 @@ using UnityEngine;
 /// </summary>
 public class HeroShot : MonoBehaviour {
 
-	private TheHeroMainCode pTheheroMainCode;
+	private TheHeroMainCode m_TheHero;
 
 	// Use this for initialization
 	void Start () {
-		pTheheroMainCode = transform.parent.parent.GetComponent<TheHeroMainCode>();
+		m_TheHero = transform.parent.parent.GetComponent<TheHeroMainCode>();
 	}
 
 	public void HeroMagicShot()
@@ -20,15 +20,15 @@ public class HeroShot : MonoBehaviour {
 			return;
 		}
 
-		TheAudioManager.So_Instance._PlayOneShot (pTheheroMainCode.m_auAttack, 1f);
+		TheAudioManager.So_Instance._PlayOneShot (m_TheHero.m_auAttack, 1f);
 
-		if(pTheheroMainCode.m_pEnemy)
+		if(m_TheHero.m_pEnemy)
 		{
 			// Damage is passed negated because HitBullet adds its argument to health.
 			ObjectPollingClass.Instance.CallObjPolling_BulletHeros(ObjectPollingClass.POLLING.Bullet_Hero_Magic,
-			                                                       pTheheroMainCode.m_tranStartingBullet.position,
-			                                                       pTheheroMainCode.m_pEnemy.transform,
-			                                                       -pTheheroMainCode.m_iDamageBow);
+			                                                       m_TheHero.m_tranStartingBullet.position,
+			                                                       m_TheHero.m_pEnemy.transform,
+			                                                       -m_TheHero.m_iDamageBow);
 		}
 
 
@@ -41,14 +41,14 @@ public class HeroShot : MonoBehaviour {
 			return;
 		}
 
-		TheAudioManager.So_Instance._PlayOneShot (pTheheroMainCode.m_auAttack, 1f);
+		TheAudioManager.So_Instance._PlayOneShot (m_TheHero.m_auAttack, 1f);
 
-		if(pTheheroMainCode.m_pEnemy)
+		if(m_TheHero.m_pEnemy)
 		{
 			ObjectPollingClass.Instance.CallObjPolling_BulletHeros (ObjectPollingClass.POLLING.Bullet_Hero_Arrow, 
-			                                                       pTheheroMainCode.m_tranStartingBullet.position,
-			                                                       pTheheroMainCode.m_pEnemy.transform,
-			                                                       -pTheheroMainCode.m_iDamageBow);
+			                                                       m_TheHero.m_tranStartingBullet.position,
+			                                                       m_TheHero.m_pEnemy.transform,
+			                                                       -m_TheHero.m_iDamageBow);
 		}
 	}
 
@@ -58,16 +58,16 @@ public class HeroShot : MonoBehaviour {
 			return;
 		}
 
-		TheAudioManager.So_Instance._PlayOneShot (pTheheroMainCode.m_auAttack, 1f);
+		TheAudioManager.So_Instance._PlayOneShot (m_TheHero.m_auAttack, 1f);
 
-		if(pTheheroMainCode.m_pEnemy)
+		if(m_TheHero.m_pEnemy)
 		{
 			// Gun and rock shots hurt the target at once; the spawned object is only an effect.
 			ObjectPollingClass.Instance.CallObjPolling_Normal(
 				ObjectPollingClass.POLLING.Eff_ExploisionOfBulletMine, 
-				pTheheroMainCode.m_pEnemy.transform.position, 2f);
+				m_TheHero.m_pEnemy.transform.position, 2f);
 			
-			pTheheroMainCode.m_pEnemy.GetComponent<EnemyClass>().HitBullet(-pTheheroMainCode.m_iDamageBow);
+			m_TheHero.m_pEnemy.GetComponent<EnemyClass>().HitBullet(-m_TheHero.m_iDamageBow);
 			
 		}
 	}
@@ -78,16 +78,16 @@ public class HeroShot : MonoBehaviour {
 			return;
 		}
 
-		TheAudioManager.So_Instance._PlayOneShot (pTheheroMainCode.m_auAttack, 1f);
+		TheAudioManager.So_Instance._PlayOneShot (m_TheHero.m_auAttack, 1f);
 		
-		if(pTheheroMainCode.m_pEnemy)
+		if(m_TheHero.m_pEnemy)
 		{
 			ObjectPollingClass.Instance.CallObjPolling_Normal(
 				ObjectPollingClass.POLLING.Bullet_Hero_Rock, 
-				pTheheroMainCode.m_pEnemy.transform.position, 1f);
+				m_TheHero.m_pEnemy.transform.position, 1f);
 
 
-			pTheheroMainCode.m_pEnemy.GetComponent<EnemyClass>().HitBullet(-pTheheroMainCode.m_iDamageBow);
+			m_TheHero.m_pEnemy.GetComponent<EnemyClass>().HitBullet(-m_TheHero.m_iDamageBow);
 		}
 	}
 }

@@ -28,7 +28,7 @@ public class Main_GamePlay:MonoBehaviour
 		public GameObject m_objTowerInfo;
 		public Sprite m_sprIconDamage,m_sprIconGold; 
 		string _path;
-		float m_iPreTimeScale=1;
+		float m_fPreTimeScale=1;
 		
 
 		/// <summary>
@@ -278,7 +278,7 @@ public class Main_GamePlay:MonoBehaviour
 								m_buFaster.GetComponent<Image>().sprite=m_buFast2x;
 						}
 						// PauseOrReSumeGame restores this value on resume.
-						m_iPreTimeScale=Time.timeScale;
+						m_fPreTimeScale=Time.timeScale;
 						return;
 				}
         
@@ -329,7 +329,7 @@ public class Main_GamePlay:MonoBehaviour
 						//resume
 						if(Time.timeScale==0)
 						{
-								Time.timeScale=m_iPreTimeScale;
+								Time.timeScale=m_fPreTimeScale;
 								if(Instance.m_bStartedGame)
 								{
 											m_buPlaying.image.sprite=m_sprPause;

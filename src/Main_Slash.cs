@@ -11,7 +11,7 @@ public class Main_Slash : MonoBehaviour {
 
     public float m_fWaittingTimeToLoadGame;
     public List<GameObject> LIST_GAMEOBJECT_INSTANCE;
-    private float m_countime;
+    private float m_fCountTime;
     public Image m_imaBar;
     void Start()
     {
@@ -53,11 +53,11 @@ public class Main_Slash : MonoBehaviour {
 
     void Update()
     {            
-        if(m_countime < m_fWaittingTimeToLoadGame)
+        if(m_fCountTime < m_fWaittingTimeToLoadGame)
         {
-            m_countime += Time.deltaTime;
+            m_fCountTime += Time.deltaTime;
             // The bar grows linearly, e.g. 1 s into a 4 s wait gives 0.25.
-            m_imaBar.fillAmount = m_countime/m_fWaittingTimeToLoadGame;
+            m_imaBar.fillAmount = m_fCountTime/m_fWaittingTimeToLoadGame;
         }
   
     }

@@ -26,12 +26,12 @@ public class Screen_Note : MonoBehaviour {
 
     void Start()
     {
-        ListentButton();
+        ListenButton();
     }
 
     #region private func
 
-    void ListentButton()
+    void ListenButton()
     {
         m_buClose.onClick.AddListener(() => { SetButton(m_buClose); });
         m_buOk.onClick.AddListener(() => { SetButton(m_buOk); });

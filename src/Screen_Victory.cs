@@ -57,7 +57,7 @@ public class Screen_Victory : MonoBehaviour
 	/// Waits 0.5 s, then 0.4 s before each earned star, then 1 s. After that the last array entry
 	/// is always shown, and then the gem gift text appears.
 	/// </summary>
-	IEnumerator IE_ShowStart(int pStar)
+	IEnumerator IE_ShowStar(int pStar)
 	{
 		yield return new WaitForSeconds(0.5f);
 		for(int i=0; i<m_arrStar.Length; i++)
@@ -95,7 +95,7 @@ public class Screen_Victory : MonoBehaviour
         Time.timeScale = 1 ;
 
 		int tempStar = SetStar();
-		StartCoroutine(IE_ShowStart(tempStar));
+		StartCoroutine(IE_ShowStar(tempStar));
 
 		// The gems and the star are granted here at once, not when the animation ends. Every
 		// activation grants them again.
@@ -109,9 +109,9 @@ public class Screen_Victory : MonoBehaviour
 
         string levelName        = "Level: " + ThePlayerManager.Instance.iLevelCurrent + 
                                     "-" + ThePlayerManager.Instance.iMiniLevel;
-        string iMyGem           = "| Gems: " + ThePlayerManager.Instance.iMyGem;
+        string strGems          = "| Gems: " + ThePlayerManager.Instance.iMyGem;
 
-        GoogleAnalyticsV4.instance._SentEvent(GoogleAnalyticsV4.EVENT.WinLevel ,  levelName + iMyGem + " |Star: " + tempStar.ToString() , string.Empty, 0L);
+        GoogleAnalyticsV4.instance._SentEvent(GoogleAnalyticsV4.EVENT.WinLevel ,  levelName + strGems + " |Star: " + tempStar.ToString() , string.Empty, 0L);
 	}
 		
 	/// <summary>

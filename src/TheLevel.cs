@@ -241,13 +241,13 @@ public class TheLevel : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Appends every element of pTo onto pFrom. pTo itself is not changed.
+	/// Appends every element of pFrom onto pTo. pFrom itself is not changed.
 	/// </summary>
-	public void CopyList(List<Vector2> pTo,List<Vector2> pFrom)
+	public void CopyList(List<Vector2> pFrom,List<Vector2> pTo)
 	{
-		for(int i = 0; i< pTo.Count;i++)
+		for(int i = 0; i< pFrom.Count;i++)
 		{
-			pFrom.Add(pTo[i]);
+			pTo.Add(pFrom[i]);
 		}
 	}
 	

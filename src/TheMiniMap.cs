@@ -24,8 +24,7 @@ public class TheMiniMap : MonoBehaviour {
             case 3: ThePlayerManager.Instance.eDifficuts = ThePlayerManager.DIFFICUTS.HARD; break;
         }
 
-        string pString = ThePlayerManager.Instance.eDifficuts.ToString();
-        transform.parent.parent.GetComponent<Screen_MiniMap>().m_txtInfo_Difficult.text = pString.ToUpper();
+        transform.parent.parent.GetComponent<Screen_MiniMap>().m_txtInfo_Difficult.text = ThePlayerManager.Instance.eDifficuts.ToString().ToUpper();
 
         ThePopUpManager.Instance.POP_MINILEVEL.GetComponent<Screen_MiniMap>().ShowInfo(m_iIndex);
 

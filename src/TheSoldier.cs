@@ -79,15 +79,15 @@ public class TheSoldier : MonoBehaviour
 		m_animator.Play (m_aniMove.name);
 	}
 
-	private void Ani_Attack(Transform ppEnemy)
+	private void Ani_Attack(Transform pTranEnemy)
 	{
 		if (TheGameStatusManager.Instance.m_eGameStatus != TheGameStatusManager.GAME_STATUS.Playing)
 			return;
 
-		if (ppEnemy) {
+		if (pTranEnemy) {
 			// Faces the render toward the target by turning it 180 degrees about y when the target
 			// is to the left.
-			if (m_tranRender.position.x < ppEnemy.position.x) {
+			if (m_tranRender.position.x < pTranEnemy.position.x) {
 				m_tranRender.eulerAngles = Vector3.zero;
 			} else {
 				m_tranRender.eulerAngles = new Vector3 (0, 180, 0);
