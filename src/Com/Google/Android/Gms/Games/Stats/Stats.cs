@@ -5,8 +5,8 @@ using UnityEngine;
 namespace Com.Google.Android.Gms.Games.Stats {
   public interface Stats {
     /// <summary>
-    /// The bool argument is passed through to the platform call that loads player stats.
+    /// forceReload is passed through to the platform call that loads player stats.
     /// </summary>
-    PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+    PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient apiClient, bool forceReload);
   }
 }
